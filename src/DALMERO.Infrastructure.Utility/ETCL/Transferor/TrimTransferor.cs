@@ -1,0 +1,62 @@
+using System;
+
+namespace DALMERO.Infrastructure.Utility.ETCL
+{
+    /// <summary>
+    /// 实现TRIM转换
+    /// </summary>
+    public class TrimTransferor : ITransferor
+    {
+        /// <summary>
+        ///  前一个将要执行的<see cref="ITransferor"/>实例
+        /// </summary>
+        protected ITransferor _previousTransferor;
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public TrimTransferor()
+            : this(null)
+        {
+
+        }
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="pPreviousTransferor">传入一个待处理的转换器，其旨在支持添加多个转换器,<see cref="ITransferor"/></param>
+        public TrimTransferor(ITransferor pPreviousTransferor)
+        {
+            _previousTransferor = pPreviousTransferor;
+        }
+
+        /// <summary>
+        /// 如果存在待处理的转换器则先执行，完成后再执行当前转换
+        /// </summary>
+        /// <param name="pSource">源字符串</param>
+        /// <returns>转换后的字符串</returns>
+        public string Transfer(string pSource)
+        {
+            var target = pSource;
+            if (_previousTransferor != null)
+            {
+                target = _previousTransferor.Transfer(target);
+            }
+            if (target != null)
+            {
+                target = target.Trim();
+
+                if (target.StartsWith("'") || target.StartsWith("\""))
+                {
+                    target = target.Substring(1);
+                }
+                if (target.EndsWith("'") || target.EndsWith("\""))
+                {
+                    target = target.Substring(0, target.Length - 1);
+                }
+            }
+
+            target = string.IsNullOrWhiteSpace(target) ? null : target;
+
+            return target;
+        }
+    }
+}
