@@ -3,7 +3,7 @@ namespace DALMERO.Infrastructure.Utility.ETCL
     /// <summary>
     /// 表示在校验数据源过程中产生的警告/错误信息
     /// </summary>
-    public class CheckResult
+    public partial class CheckResult
     {
         /// <summary>
         /// 构造函数

@@ -1,6 +1,6 @@
 namespace DALMERO.Infrastructure.Utility.ETCL
 {
-    public class CheckResult
+    public partial class CheckResult
     {
         public CheckResult()
         {
@@ -10,14 +10,5 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         /// 校验类型
         /// </summary>
         public CheckType CheckType { get; set; }
-
-        public ServerityLevel ServerityLevel { get; set; }
-
-        /// <summary>
-        /// 消息
-        /// </summary>
-        public string Message { get; set; }
-
-        public IETLDataItem CheckedDataItem { get; set; }
     }
 }
