@@ -85,6 +85,9 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         /// <param name="pDimensionsType">维度的类型</param>
         public void Add(string pSourceColumnName, string pTargetColumnName, bool pIsMustExists, bool pIsDimensions, int pDimensionsType)
         {
+            Add(pSourceColumnName, pTargetColumnName, pIsMustExists, true, false, false, null);
+            _mappings[pSourceColumnName].IsDimensions = pIsDimensions;
+            _mappings[pSourceColumnName].DimensionsType = pDimensionsType;
         }
 
         /// <summary>

@@ -46,6 +46,22 @@ namespace DALMERO.Infrastructure.Utility.ETCL
             get;
             set;
         }
+        /// <summary>
+        /// 是否要转换为维度值
+        /// </summary>
+        public bool IsDimensions
+        {
+            get;
+            set;
+        }
+        /// <summary>
+        /// 维度的类型
+        /// </summary>
+        public int DimensionsType
+        {
+            get;
+            set;
+        }
 
         #region ICloneable 成员
 
