@@ -105,6 +105,7 @@ namespace DALMERO.Infrastructure.Utility.Tests
             Assert.True(result.IsExistsData);
             Assert.Equal(2, result.ImportedRowCount);
             Assert.Equal(new[] { "a1", "a2" }, new[] { template.LoadedItems[0].Code, template.LoadedItems[1].Code });
+            Assert.Equal(" a1 ", template.LoadedItems[0].OriginalRow["编码"]);
             Assert.Equal("", sheet.Cells[0, 0].StringValue);
             Assert.Equal(new[] { "ID", "编码" }, new[] { sheet.Cells[1, 0].StringValue, sheet.Cells[1, 1].StringValue });
 

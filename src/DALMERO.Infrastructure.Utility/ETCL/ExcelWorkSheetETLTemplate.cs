@@ -424,7 +424,7 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         protected Dictionary<string, string> RetrieveOriginalData(DataTable pDataTable, int pRowIndex)
         {
             Dictionary<string, string> originalRow = null;
-            if (pDataTable != null && pRowIndex > 0 && pDataTable.Rows.Count > pRowIndex)
+            if (pDataTable != null && pRowIndex >= 0 && pDataTable.Rows.Count > pRowIndex)
             {
                 DataRow row = pDataTable.Rows[pRowIndex];
                 originalRow = new Dictionary<string, string>();
