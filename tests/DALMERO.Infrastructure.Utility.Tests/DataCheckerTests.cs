@@ -77,6 +77,7 @@ namespace DALMERO.Infrastructure.Utility.Tests
         {
             Assert.True(Passes(new DateChecker(), "2026-12-11"));
             Assert.False(Passes(new DateChecker(), "abc"));
+            Assert.True(Passes(new DateChecker(), null));
         }
 
         [Fact]

@@ -113,6 +113,8 @@ namespace DALMERO.Infrastructure.Utility.Tests
             Assert.False(result.IsExistsData);
             Assert.True(template.Process(NewSheet(new[] { "编码", "邮箱" }), out result));
             Assert.False(result.IsExistsData);
+            Assert.True(template.Process(NewSheet(new[] { "编码" }, new[] { "b1" }), out result));
+            Assert.Equal(1, result.ImportedRowCount);
         }
 
         [Fact]

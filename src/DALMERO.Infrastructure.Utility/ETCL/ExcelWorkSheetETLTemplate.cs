@@ -143,7 +143,7 @@ namespace DALMERO.Infrastructure.Utility.ETCL
             int maxRowIndex = pWorkSheet.Cells.MaxRow;
             int maxColumnIndex = pWorkSheet.Cells.MaxColumn;
             var strColumnNames = new List<string>();
-            if (maxRowIndex > 0 && maxColumnIndex > 0)
+            if (maxRowIndex > 0 && maxColumnIndex >= 0)
             {
                 bool isFirstRowEmpty = true;
                 //检查是否存在空列

@@ -29,7 +29,7 @@ namespace DALMERO.Infrastructure.Utility.ETCL
                 messageHelpers.AddRange(checkResult);
             }
             DateTime dateTime;
-            if( !DateTime.TryParse(pCheckedData.ToString(),out dateTime))
+            if( pCheckedData != null && !DateTime.TryParse(pCheckedData.ToString(),out dateTime))
             {
                 result = false;
                 CheckResult messageHelper = new CheckResult();
