@@ -3,12 +3,12 @@ namespace DALMERO.Infrastructure.Utility.ETCL
     public class EMailChecker : RegexChecker
     {
         public EMailChecker()
-            : this(@"^[_A-Za-z0-9]+(\.[A-Za-z0-9]+)*@[A-Za-z0-9-]+(\.[A-Za-z0-9]+)*(\.[A-Za-z]{2,})$", null)
+            : this(RegularExrepssions.EMail, null)
         {
         }
 
         public EMailChecker(IDataChecker pPreviousDataChecker)
-            : this(@"^[_A-Za-z0-9]+(\.[A-Za-z0-9]+)*@[A-Za-z0-9-]+(\.[A-Za-z0-9]+)*(\.[A-Za-z]{2,})$", pPreviousDataChecker)
+            : this(RegularExrepssions.EMail, pPreviousDataChecker)
         {
         }
 

@@ -6,12 +6,12 @@ namespace DALMERO.Infrastructure.Utility.ETCL
     public class IDCardChecker : RegexChecker
     {
         public IDCardChecker()
-            : this(@"^([A-Za-z0-9]{15}|[A-Za-z0-9]{18})$", null)
+            : this(RegularExrepssions.IDCard, null)
         { }
 
 
         public IDCardChecker(IDataChecker pPreviousDataChecker)
-            : this(@"^([A-Za-z0-9]{15}|[A-Za-z0-9]{18})$", pPreviousDataChecker)
+            : this(RegularExrepssions.IDCard, pPreviousDataChecker)
         {
         }
 

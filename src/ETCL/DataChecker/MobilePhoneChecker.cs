@@ -3,12 +3,12 @@ namespace DALMERO.Infrastructure.Utility.ETCL
     public class MobilePhoneChecker : RegexChecker
     {
         public MobilePhoneChecker()
-            : this(@"^(1)\d{10}$", null)
+            : this(RegularExrepssions.MobilePhone, null)
         {
         }
 
         public MobilePhoneChecker(IDataChecker pPreviousDataChecker)
-            : this(@"^(1)\d{10}$", pPreviousDataChecker)
+            : this(RegularExrepssions.MobilePhone, pPreviousDataChecker)
         {
         }
 

@@ -3,12 +3,12 @@ namespace DALMERO.Infrastructure.Utility.ETCL
     public class UintChecker : RegexChecker
     {
         public UintChecker()
-            : this(@"^[0-9]+$", null)
+            : this(RegularExrepssions.UINT, null)
         {
         }
 
         public UintChecker(IDataChecker pPreviousDataChecker)
-            : this(@"^[0-9]+$", pPreviousDataChecker)
+            : this(RegularExrepssions.UINT, pPreviousDataChecker)
         {
         }
 
