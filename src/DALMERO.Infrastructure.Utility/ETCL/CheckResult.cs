@@ -23,12 +23,12 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         /// <param name="pDateItemIndex">引用到导致警告/错误的数据项的索引</param>
         /// <param name="pMessage">警告/错误信息</param>
         /// <param name="pCheckedDataName">检测的的数据名称</param>
-        /// <param name="oServerityLevel">等级</param>
+        /// <param name="pServerityLevel">等级</param>
         /// <param name="pCheckedDataItemRef">引用到导致警告/错误的数据项</param>
-        public CheckResult(int pDateItemIndex, string pMessage, string pCheckedDataName, ServerityLevel oServerityLevel, IETLDataItem pCheckedDataItemRef)
+        public CheckResult(int pDateItemIndex, string pMessage, string pCheckedDataName, ServerityLevel pServerityLevel, IETLDataItem pCheckedDataItemRef)
             : this(pDateItemIndex, pMessage, pCheckedDataName)
         {
-            ServerityLevel = oServerityLevel;
+            ServerityLevel = pServerityLevel;
             CheckedDataItem = pCheckedDataItemRef;
         }
         /// <summary>
@@ -37,9 +37,9 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         /// <param name="pDateItemIndex">引用到导致警告/错误的数据项的索引</param>
         /// <param name="pMessage">警告/错误信息</param>
         /// <param name="pCheckedDataName">检测的的数据名称</param>
-        /// <param name="oServerityLevel">等级</param>
-        public CheckResult(int pDateItemIndex, string pMessage, string pCheckedDataName, ServerityLevel oServerityLevel)
-            : this(pDateItemIndex, pMessage, pCheckedDataName, oServerityLevel, null)
+        /// <param name="pServerityLevel">等级</param>
+        public CheckResult(int pDateItemIndex, string pMessage, string pCheckedDataName, ServerityLevel pServerityLevel)
+            : this(pDateItemIndex, pMessage, pCheckedDataName, pServerityLevel, null)
         {
 
         }

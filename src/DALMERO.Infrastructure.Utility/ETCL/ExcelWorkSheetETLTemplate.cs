@@ -76,12 +76,12 @@ namespace DALMERO.Infrastructure.Utility.ETCL
             {
                 throw new ETLException("数据源为null");
             }
-            Worksheet pSheet = pSource as Worksheet;
+            Worksheet sheet = pSource as Worksheet;
             //存放导入的结果信息
             pResult = new ImportingResult();
-            this.CurrentWorkSheet = pSheet;
+            this.CurrentWorkSheet = sheet;
             //从Excel表格中抽取数据
-            DataTable rowData = ExtractFrom(pSheet);
+            DataTable rowData = ExtractFrom(sheet);
             if (rowData != null && rowData.Rows.Count > 0)
             {
                 //转换数据
@@ -97,9 +97,9 @@ namespace DALMERO.Infrastructure.Utility.ETCL
                 //检查数据
                 CheckResult[] checkResult = null;
                 IExcelETLDataItem[] normalItems = null;
-                bool checkFinished = Check(dataItems, pSheet.Name, out checkResult, out normalItems);
+                bool checkFinished = Check(dataItems, sheet.Name, out checkResult, out normalItems);
                 pResult.CheckResults = checkResult;
-                InsertCheckResultIntoWorkSheet(pSheet, checkResult);
+                InsertCheckResultIntoWorkSheet(sheet, checkResult);
 
                 if (!checkFinished)
                 {
