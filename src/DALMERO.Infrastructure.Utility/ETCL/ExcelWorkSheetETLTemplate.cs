@@ -358,12 +358,11 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         /// <returns>如果找到了则返回索引，否则返回null</returns>
         protected int? FindColumnBy(string pColumnName)
         {
-            int? columnIndex;
             if (string.IsNullOrEmpty(pColumnName))
             {
                 return null;
             }
-            columnIndex = null;
+            int? columnIndex = null;
             for (int i = 0; i <= CurrentWorkSheet.Cells.MaxColumn; i++)
             {
                 if (CurrentWorkSheet.Cells[0, i].StringValue == pColumnName)

@@ -13,7 +13,6 @@ namespace DALMERO.Infrastructure.Utility.ETCL
         
         public SpecialCharactersChecker(IDataChecker pPreviousDataChecker)
         {
-            this.Characters = this.Characters;
             _previousDataChecker = pPreviousDataChecker;
             this.ServerityLevel = ServerityLevel.Error;
         }
